@@ -1,0 +1,68 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class GaKoroAudioController : MonoBehaviour
+{
+    [SerializeField]    
+    public GameObject player; //!!! this script uses GameObject type !!!
+
+    [SerializeField]    
+    public Underwater underwater; //!!! this script uses Underwater type !!!
+
+    [SerializeField]    
+    public AudioSource underWaterAudio; //!!! this script uses AudioSource type !!!
+
+    [SerializeField]    
+    public AudioSource underWaterBloop; //!!! this script uses AudioSource type !!!
+
+    [SerializeField]    
+    public AudioSource aboveWaterAudio; //!!! this script uses AudioSource type !!!
+
+    [SerializeField]    
+    public AudioClip splash; //!!! this script uses AudioClip type !!!
+
+    [SerializeField]    
+    public float underWaterAdjustment;
+
+    public GaKoroAudioController()
+    {
+        
+    }
+
+    public virtual void Start()
+    {
+        // Sounds switch to underwater only once the player is more than 10 units below waterLevel,
+        // e.g. waterLevel 50 gives 40.
+        underWaterAdjustment = (float)(underwater.waterLevel - 10);
+        aboveWaterAudio.Play();
+    }
+    
+    public virtual void Update()
+    {
+        // Above-water audio restarts as soon as Underwater clears isUnderwater, so the splash
+        // plays on surfacing even between the two thresholds.
+        if (!(bool)underwater.isUnderwater)
+        {
+            if (!aboveWaterAudio.isPlaying)
+            {
+                underWaterAudio.Stop();
+                underWaterBloop.Stop();
+                audio.PlayOneShot(splash);
+                aboveWaterAudio.Play();
+            }
+        }
+        else
+        {
+            // Needs both the underwater flag and the deeper threshold; the isPlaying check makes
+            // the swap and splash happen once, not every frame.
+            if (!(bool)((double)player.transform.position.y > underWaterAdjustment) && !(bool)underWaterAudio.isPlaying)
+            {
+                aboveWaterAudio.Stop();
+                audio.PlayOneShot(splash);
+                underWaterAudio.Play();
+                underWaterBloop.Play();
+            }
+        }
+    }
+}
