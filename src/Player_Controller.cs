@@ -21,6 +21,9 @@ public class Player_Controller : MonoBehaviour
 		//transfered variables
     public CharacterController controller;
     public Mouse_Look mtest;
+    
+		//gold, raised and lowered by the shop's messages
+    public int gold;
 
 	//Variables that can only be accessed by this script    
     	//movement/direction
@@ -171,5 +174,16 @@ public class Player_Controller : MonoBehaviour
 			currentPlatformStillOnTimer = 0.2f;
 			}
 		}
+	}
+	
+	// the shop NPC sends GoldPickUp and GoldDrop to the player
+	public void GoldPickUp (int amount)
+	{
+		gold += amount;
+	}
+	
+	public void GoldDrop (int amount)
+	{
+		gold -= amount;
 	}
 }
