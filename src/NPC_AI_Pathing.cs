@@ -121,9 +121,12 @@ public class NPC_AI_Pathing : MonoBehaviour
 	
 	public IEnumerator Animation()
 	{
+		int waypointIndex = currentIndex;
 		selfAnim.animation.CrossFade(animations[currentIndex]);
-		// Waits the clip's length in seconds, then lets Update advance to the next waypoint.
+		// Waits the clip's length in seconds, then lets Update advance to the next waypoint, unless
+		// an earlier wait at this waypoint already did.
 		yield return new WaitForSeconds(selfAnim.animation[animations[currentIndex]].length);
-		doneAnim = true;
+		if(waypointIndex == currentIndex)
+			doneAnim = true;
 	}
 }
