@@ -134,7 +134,7 @@ public static class Levels
 		chat.cam = cam;
 		chat.toggleColorChange = true;
 		chat.talkTextGUI = Make("Talk_Text", 0, 0, 0).AddComponent<GUIText>();
-		chat.talkLines = new[] { "Hi.", "Nice day.", "Ask me.", "Boats float.", "Fish swim.", "Huts stand.", "Bye now." };
+		chat.talkLines = new[] { "Hi.", "Nice day.", "Ask me.", "Boats float.", "Fish swim.", "Huts stand.", "Go well." };
 		chat.textures = chat.talkLines.Select((line, i) => Gui("Portrait_" + i)).ToArray();
 		chat.toggleButton = true;
 		// The goodbye pages count from 0 on the same index, so arrayButton stays above the last of them.
