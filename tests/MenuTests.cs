@@ -9,10 +9,7 @@ public class TitleTests : Scene
 	public void Start_button_hovers_then_locks_the_cursor_and_loads_the_game_level()
 	{
 		Start_Button_functions_Title start = Get<Start_Button_functions_Title>("Start_Button");
-		Host.Point("Start_Button");
-		Assert.Same(start.buttonHover, start.guiTexture.texture);
-		Host.Point(null);
-		Assert.Same(start.buttonNormal, start.guiTexture.texture);
+		Hovers("Start_Button", start.buttonNormal, start.buttonHover);
 		Screen.lockCursor = false;
 		Host.Click("Start_Button");
 		Assert.True(Screen.lockCursor);
@@ -23,10 +20,7 @@ public class TitleTests : Scene
 	public void Quit_button_hovers_then_quits()
 	{
 		Quit_button_functions_Title quit = Get<Quit_button_functions_Title>("Quit_Button");
-		Host.Point("Quit_Button");
-		Assert.Same(quit.buttonHover, quit.guiTexture.texture);
-		Host.Point(null);
-		Assert.Same(quit.buttonNormal, quit.guiTexture.texture);
+		Hovers("Quit_Button", quit.buttonNormal, quit.buttonHover);
 		Host.Click("Quit_Button");
 		Assert.True(Engine.quit);
 	}
@@ -46,7 +40,7 @@ public class PauseTests : Scene
 		Get<GUITexture>("Pause_GUI").enabled == shown && Get<GUITexture>("Resume_Button").enabled == shown && Get<GUITexture>("Menu_Quit_Button").enabled == shown;
 
 	[Fact]
-	public void Releasing_Escape_pauses_and_the_slider_sets_the_mouse_speed()
+	public void Releasing_Escape_pauses_once_and_the_slider_sets_the_mouse_speed()
 	{
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(MenuShown(false));
@@ -54,19 +48,15 @@ public class PauseTests : Scene
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Screen.lockCursor);
 		Assert.True(MenuShown(true));
-		Assert.Equal(7, PauseMenu.hSliderValue);
-		Host.ClickScreen(615, 575);
-		Assert.Equal(0.1f + 13.9f / 4, PauseMenu.hSliderValue, 3);
-	}
-
-	[Fact]
-	public void Escape_while_paused_does_nothing()
-	{
+		// Mouse_Lock relocks the cursor every frame; a second pause would unlock it again.
 		Pause();
-		Pause();
+		Assert.True(Screen.lockCursor);
 		Assert.True(Get<PauseMenu>("Pause Menu").pause);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(MenuShown(true));
+		Assert.Equal(7, PauseMenu.hSliderValue);
+		Host.ClickScreen(615, 575);
+		Assert.Equal(0.1f + 13.9f / 4, PauseMenu.hSliderValue, 3);
 	}
 
 	[Fact]
@@ -74,8 +64,7 @@ public class PauseTests : Scene
 	{
 		Pause();
 		Resume_Button_Functions resume = Get<Resume_Button_Functions>("Resume_Button");
-		Host.Point("Resume_Button");
-		Assert.Same(resume.buttonHover, resume.guiTexture.texture);
+		Hovers("Resume_Button", resume.buttonNormal, resume.buttonHover);
 		Find("Resume_Button").transform.SendMessage("OnMouseDown");
 		Assert.False(Get<PauseMenu>("Pause Menu").pause);
 		Assert.True(Screen.lockCursor);
@@ -89,10 +78,7 @@ public class PauseTests : Scene
 	{
 		Pause();
 		Quit_button_functions quit = Get<Quit_button_functions>("Menu_Quit_Button");
-		Host.Point("Menu_Quit_Button");
-		Assert.Same(quit.buttonHover, quit.guiTexture.texture);
-		Host.Point(null);
-		Assert.Same(quit.buttonNormal, quit.guiTexture.texture);
+		Hovers("Menu_Quit_Button", quit.buttonNormal, quit.buttonHover);
 		Host.Click("Menu_Quit_Button");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(0, Time.timeScale);

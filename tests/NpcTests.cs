@@ -175,10 +175,7 @@ public class NpcTests : Scene
 	public void Choice_button_hovers_and_its_click_sets_its_flag_alone_counting_a_name_above_4_as_4()
 	{
 		Dialog_button_visual choice = Get<Dialog_button_visual>("Choice_2");
-		Host.Point("Choice_2");
-		Assert.Same(choice.buttonHover, choice.guiTexture.texture);
-		Host.Point(null);
-		Assert.Same(choice.buttonNormal, choice.guiTexture.texture);
+		Hovers("Choice_2", choice.buttonNormal, choice.buttonHover);
 		Button_global_toggles.button1 = Button_global_toggles.button3 = Button_global_toggles.button4 = true;
 		Host.Click("Choice_2");
 		Assert.Equal((false, true, false, false), Flags());

@@ -47,6 +47,15 @@ public abstract class Scene
 	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f) =>
 		Assert.True(Vector3.Distance(expected, actual) < tolerance, $"expected {expected}, was {actual}");
 
+	/// <summary>Points at the button and off it again: its texture turns to hover and back.</summary>
+	protected static void Hovers(string name, Texture normal, Texture hover)
+	{
+		Host.Point(name);
+		Assert.Same(hover, Get<GUITexture>(name).texture);
+		Host.Point(null);
+		Assert.Same(normal, Get<GUITexture>(name).texture);
+	}
+
 	/// <summary>The direction an object moves in during the next frame.</summary>
 	protected static Vector3 Heading(string name)
 	{
