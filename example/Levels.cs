@@ -117,7 +117,7 @@ public static class Levels
 		Shopkeeper(player.transform);
 		Lift("Lift", -10, 0, true);
 		Lift("Lift_2", -10, 10, false);
-		Fish(player.transform);
+		Fish();
 	}
 
 	/// <summary>A walking NPC that greets the player and talks, with choices.</summary>
@@ -147,14 +147,11 @@ public static class Levels
 		chat.buttonTextGUI = new GUIText[4];
 		for (int i = 0; i < 4; i++)
 		{
-			chat.buttonTextures[i] = Gui("Choice_" + (i + 1));
-			GameObject choice = chat.buttonTextures[i].gameObject;
-			chat.buttonTextGUI[i] = choice.AddComponent<GUIText>();
-			choice.AddComponent<Button_global_toggles>();
-			Dialog_button_visual visual = choice.AddComponent<Dialog_button_visual>();
-			visual.buttonNormal = (Texture2D)chat.buttonTextures[i].texture;
-			visual.buttonHover = new Texture2D { name = "Choice_Hover" };
+			Dialog_button_visual visual = Button<Dialog_button_visual>("Choice_" + (i + 1));
 			visual.buttonName = i + 1;
+			visual.gameObject.AddComponent<Button_global_toggles>();
+			chat.buttonTextures[i] = visual.guiTexture;
+			chat.buttonTextGUI[i] = visual.gameObject.AddComponent<GUIText>();
 		}
 
 		NPC_AI_Pathing path = Box<Collider>(Make("Walk_Trigger", 4, 0, 0, npc), 3, 4, 3).gameObject.AddComponent<NPC_AI_Pathing>();
@@ -213,7 +210,7 @@ public static class Levels
 	}
 
 	/// <summary>Two fish sharing a loop of waypoints under the water.</summary>
-	static void Fish(Transform player)
+	static void Fish()
 	{
 		Transform[] waypoints = { Make("Fish_Waypoint_1", 0, -30, 20).transform, Make("Fish_Waypoint_2", 10, -30, 20).transform, Make("Fish_Waypoint_3", 10, -30, 30).transform };
 		for (int i = 0; i < 2; i++)

@@ -28,14 +28,6 @@ public class TitleTests : Scene
 
 public class PauseTests : Scene
 {
-	static void Pause()
-	{
-		Input.Set("Escape", true);
-		Host.Frame();
-		Input.Set("Escape", false);
-		Host.Frame();
-	}
-
 	static bool MenuShown(bool shown) =>
 		Get<GUITexture>("Pause_GUI").enabled == shown && Get<GUITexture>("Resume_Button").enabled == shown && Get<GUITexture>("Menu_Quit_Button").enabled == shown;
 
@@ -44,12 +36,12 @@ public class PauseTests : Scene
 	{
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(MenuShown(false));
-		Pause();
+		Press("Escape");
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Screen.lockCursor);
 		Assert.True(MenuShown(true));
 		// Mouse_Lock relocks the cursor every frame; a second pause would unlock it again.
-		Pause();
+		Press("Escape");
 		Assert.True(Screen.lockCursor);
 		Assert.True(Get<PauseMenu>("Pause Menu").pause);
 		Assert.Equal(0, Time.timeScale);
@@ -62,7 +54,7 @@ public class PauseTests : Scene
 	[Fact]
 	public void Resume_button_hovers_then_unpauses_and_hides_the_menu()
 	{
-		Pause();
+		Press("Escape");
 		Resume_Button_Functions resume = Get<Resume_Button_Functions>("Resume_Button");
 		Hovers("Resume_Button", resume.buttonNormal, resume.buttonHover);
 		Find("Resume_Button").transform.SendMessage("OnMouseDown");
@@ -76,7 +68,7 @@ public class PauseTests : Scene
 	[Fact]
 	public void Quit_button_hovers_then_loads_the_title_and_a_new_game_level_runs_again()
 	{
-		Pause();
+		Press("Escape");
 		Quit_button_functions quit = Get<Quit_button_functions>("Menu_Quit_Button");
 		Hovers("Menu_Quit_Button", quit.buttonNormal, quit.buttonHover);
 		Host.Click("Menu_Quit_Button");
