@@ -77,7 +77,6 @@ public static class Levels
 		Box<CharacterController>(player, 1, 4, 1);
 		player.AddComponent<Rigidbody>();
 		Player_Controller controller = player.AddComponent<Player_Controller>();
-		controller.gravity = 400;
 		Underwater underwater = player.AddComponent<Underwater>();
 		underwater.waterLevel = -5;
 		underwater.waterFog = -8;

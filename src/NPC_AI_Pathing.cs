@@ -62,9 +62,10 @@ public class NPC_AI_Pathing : MonoBehaviour
 		
 	}
 	
-	public void OnTriggerExit()
+	public void OnTriggerExit(Collider other)
 	{
-		stopMovement = false;
+		if(other.gameObject.name == "Player_Character")
+			stopMovement = false;
 	}
 	
 	public void Update()

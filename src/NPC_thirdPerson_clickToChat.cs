@@ -79,12 +79,18 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 		{
 		// Player movement and both look scripts are switched off here and switched back on only
 		// after the last goodbye line.
-		playerScript = (Player_Controller) player.GetComponent(typeof(Player_Controller));
-		playerScript.enabled = false;
+		if (player)
+		{
+			playerScript = (Player_Controller) player.GetComponent(typeof(Player_Controller));
+			playerScript.enabled = false;
+		}
 		mouseLock = (Mouse_Lock) cam.GetComponent(typeof(Mouse_Lock));
 		mouseLock.enabled = false;
-		mouseLook = (Mouse_Look) player.GetComponent(typeof(Mouse_Look));
-		mouseLook.enabled = false;
+		if (player)
+		{
+			mouseLook = (Mouse_Look) player.GetComponent(typeof(Mouse_Look));
+			mouseLook.enabled = false;
+		}
 		mouseLookCam = (Mouse_Look) cam.GetComponent(typeof(Mouse_Look));
 		mouseLookCam.enabled = false;
 		talking = true;
@@ -217,9 +223,11 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 					}
 					// Controls and choice flags are restored only here, after the last goodbye
 					// line.
-					playerScript.enabled = true;
+					if (playerScript)
+						playerScript.enabled = true;
 					mouseLock.enabled = true;
-					mouseLook.enabled = true;
+					if (mouseLook)
+						mouseLook.enabled = true;
 					mouseLookCam.enabled = true;
 					goodbyes = false;
 					disableClickNPC = false;

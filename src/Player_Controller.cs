@@ -9,7 +9,7 @@ public class Player_Controller : MonoBehaviour
     public float speed = 100.0f;
     public float speedStore;
     public float runspeed = 250.0f;
-    public float gravity = -10000.0f;
+    public float gravity = 400.0f;
     public int jumpSpeed = 100;
     private float walkingSpeed = 3.0f;
     private float runningSpeed = 150.0f;

@@ -67,6 +67,9 @@ public class PlayerTests : Scene
 		Host.Frame();
 		Assert.True(At("Player_Character").y > 1);
 		Assert.Null(Find("Player_Character").transform.parent);
+		Input.Set("Jump", false);
+		Frames(40);
+		Assert.True(At("Player_Character").y < 0);
 	}
 
 	[Fact]
