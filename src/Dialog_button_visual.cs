@@ -28,18 +28,18 @@ public class Dialog_button_visual : MonoBehaviour
         buttonGlobals = (Button_global_toggles)GetComponent(typeof(Button_global_toggles));
         // Any number above 4 becomes 4; 0 or negatives stay as they are and a click then sets no
         // flag.
-        if ((bool)((double)buttonName >= (double)4)) buttonName = 4;
+        if (buttonName >= 4) buttonName = 4;
     }
     
     public virtual void OnMouseEnter()
     {
         // Needs a GUITexture on this object; the hover texture stays until the pointer leaves.
-        guiTexture.texture = (Texture)buttonHover;
+        guiTexture.texture = buttonHover;
     }
     
     public virtual void OnMouseExit()
     {
-        guiTexture.texture = (Texture)buttonNormal;
+        guiTexture.texture = buttonNormal;
     }
     
     public virtual void OnMouseDown()

@@ -34,7 +34,7 @@ public class GaKoroAudioController : MonoBehaviour
     {
         // Sounds switch to underwater only once the player is more than 10 units below waterLevel,
         // e.g. waterLevel 50 gives 40.
-        underWaterAdjustment = (float)(underwater.waterLevel - 10);
+        underWaterAdjustment = underwater.waterLevel - 10;
         aboveWaterAudio.Play();
     }
     
@@ -42,7 +42,7 @@ public class GaKoroAudioController : MonoBehaviour
     {
         // Above-water audio restarts as soon as Underwater clears isUnderwater, so the splash
         // plays on surfacing even between the two thresholds.
-        if (!(bool)underwater.isUnderwater)
+        if (!underwater.isUnderwater)
         {
             if (!aboveWaterAudio.isPlaying)
             {
@@ -56,7 +56,7 @@ public class GaKoroAudioController : MonoBehaviour
         {
             // Needs both the underwater flag and the deeper threshold; the isPlaying check makes
             // the swap and splash happen once, not every frame.
-            if (!(bool)((double)player.transform.position.y > underWaterAdjustment) && !(bool)underWaterAudio.isPlaying)
+            if (!(player.transform.position.y > underWaterAdjustment) && !underWaterAudio.isPlaying)
             {
                 aboveWaterAudio.Stop();
                 audio.PlayOneShot(splash);

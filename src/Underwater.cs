@@ -51,18 +51,18 @@ public class Underwater : MonoBehaviour
     {
         // Acts only when the side of waterLevel changes, so the speed settings are written once
         // per crossing rather than every frame.
-        if ((bool)((double)transform.position.y < (double)waterLevel != (bool)isUnderwater))
+        if ((transform.position.y < waterLevel) != isUnderwater)
         {
-            isUnderwater = (bool)((double)transform.position.y < (double)waterLevel);
-            if ((bool)isUnderwater) SetUnderwater();
-            if (!(bool)isUnderwater) SetNormal();
+            isUnderwater = transform.position.y < waterLevel;
+            if (isUnderwater) SetUnderwater();
+            if (!isUnderwater) SetNormal();
         }
         // Fog uses its own height, waterFog, so fog and movement can change at different depths.
-        if ((bool)((double)transform.position.y < (double)waterFog != (bool)fogRender))
+        if ((transform.position.y < waterFog) != fogRender)
         {
-            fogRender = (bool)((double)transform.position.y < (double)waterFog);
-            if ((bool)fogRender) SetUnderwaterFog();
-            if (!(bool)fogRender) SetNormalFog();
+            fogRender = transform.position.y < waterFog;
+            if (fogRender) SetUnderwaterFog();
+            if (!fogRender) SetNormalFog();
         }
     }
     
@@ -73,7 +73,7 @@ public class Underwater : MonoBehaviour
         chMotor.speedStore = 100;
         chMotor.runspeed = 200;
         // Restores the view distance on surfacing, since it is also cut by the underwater fog.
-        mainCam.farClipPlane = (float)20000;
+        mainCam.farClipPlane = 20000;
     }
     
     public virtual void SetUnderwater()
@@ -92,9 +92,9 @@ public class Underwater : MonoBehaviour
         RenderSettings.fog = true;
         RenderSettings.fogColor = normalColor;
         RenderSettings.fogMode = FogMode.Linear;
-        RenderSettings.fogStartDistance = (float)0;
-        RenderSettings.fogEndDistance = (float)90000;
-        mainCam.farClipPlane = (float)20000;
+        RenderSettings.fogStartDistance = 0;
+        RenderSettings.fogEndDistance = 90000;
+        mainCam.farClipPlane = 20000;
     }
     
     public virtual void SetUnderwaterFog()
@@ -105,8 +105,8 @@ public class Underwater : MonoBehaviour
         RenderSettings.fogMode = FogMode.Linear;
         // Linear fog is clear up to 149.26 units and solid at 2500, well inside the 10000 far
         // plane.
-        RenderSettings.fogStartDistance = (float)149.26;
-        RenderSettings.fogEndDistance = (float)2500;
-        mainCam.farClipPlane = (float)10000;
+        RenderSettings.fogStartDistance = 149.26f;
+        RenderSettings.fogEndDistance = 2500;
+        mainCam.farClipPlane = 10000;
     }
 }
