@@ -5,7 +5,7 @@ using System;
 public class Dialog_button_visual : MonoBehaviour
 {
     [SerializeField]    
-    public Texture2D buttonNormal; //!!! this script uses Texture2D type !!!
+    public Texture2D buttonNormal;
 
     [SerializeField]    
     public Texture2D buttonHover;
@@ -14,7 +14,7 @@ public class Dialog_button_visual : MonoBehaviour
     public int buttonName;
 
     [HideInInspector]    
-    public Button_global_toggles buttonGlobals; //!!! this script uses Button_global_toggles type !!!
+    public Button_global_toggles buttonGlobals;
 
     public Dialog_button_visual()
     {

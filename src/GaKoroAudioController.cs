@@ -5,22 +5,22 @@ using UnityEngine;
 public class GaKoroAudioController : MonoBehaviour
 {
     [SerializeField]    
-    public GameObject player; //!!! this script uses GameObject type !!!
+    public GameObject player;
 
     [SerializeField]    
-    public Underwater underwater; //!!! this script uses Underwater type !!!
+    public Underwater underwater;
 
     [SerializeField]    
-    public AudioSource underWaterAudio; //!!! this script uses AudioSource type !!!
+    public AudioSource underWaterAudio;
 
     [SerializeField]    
-    public AudioSource underWaterBloop; //!!! this script uses AudioSource type !!!
+    public AudioSource underWaterBloop;
 
     [SerializeField]    
-    public AudioSource aboveWaterAudio; //!!! this script uses AudioSource type !!!
+    public AudioSource aboveWaterAudio;
 
     [SerializeField]    
-    public AudioClip splash; //!!! this script uses AudioClip type !!!
+    public AudioClip splash;
 
     [SerializeField]    
     public float underWaterAdjustment;

@@ -17,24 +17,24 @@ public class Underwater : MonoBehaviour
     public bool fogRender;
 
     [SerializeField]    
-    public Color normalColor; //!!! this script uses Color type !!!
+    public Color normalColor;
 
     [SerializeField]    
-    public Color underwaterColor; //!!! this script uses Color type !!!
+    public Color underwaterColor;
 
-    private Player_Controller chMotor; //!!! this script uses Player_Controller type !!!
+    private Player_Controller chMotor;
 
     private bool surface;
 
-    private CharacterController controller; //!!! this script uses CharacterController type !!!
+    private CharacterController controller;
 
     [SerializeField]    
-    public Camera skyCam; //!!! this script uses Camera type !!!
+    public Camera skyCam;
 
     [SerializeField]    
-    public Camera mainCam; //!!! this script uses Camera type !!!
+    public Camera mainCam;
 
-    private Vector3 moveDirection; //!!! this script uses Vector3 type !!!
+    private Vector3 moveDirection;
 
     public Underwater()
     {
