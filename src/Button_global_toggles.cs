@@ -21,11 +21,6 @@ public class Button_global_toggles : MonoBehaviour
     [NonSerialized]    
     public static bool button4;
 
-    public Button_global_toggles()
-    {
-        
-    }
-
     public virtual void Button1Toggle()
     {
         button1 = true;

@@ -16,11 +16,6 @@ public class Dialog_button_visual : MonoBehaviour
     [HideInInspector]    
     public Button_global_toggles buttonGlobals;
 
-    public Dialog_button_visual()
-    {
-        
-    }
-
     public virtual void Start()
     {
         // Button_global_toggles must sit on the same GameObject, or clicks with a buttonName of 1

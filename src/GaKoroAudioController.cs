@@ -25,11 +25,6 @@ public class GaKoroAudioController : MonoBehaviour
     [SerializeField]    
     public float underWaterAdjustment;
 
-    public GaKoroAudioController()
-    {
-        
-    }
-
     public virtual void Start()
     {
         // Sounds switch to underwater only once the player is more than 10 units below waterLevel,
