@@ -12,7 +12,6 @@ public class Fish1AI : MonoBehaviour
 
 	public virtual void  Start()
 	{
-		CapsuleCollider collider = (CapsuleCollider) GetComponent(typeof(CapsuleCollider));
 		currentWaypoint = waypoints[0];
 		currentIndex = 0;
 		speedStore = moveSpeed;

@@ -18,15 +18,13 @@ public class NPC_Animation_Control : MonoBehaviour
 //if player walks within range, character is told to face player and wave
 	public void OnTriggerEnter()
 	{
-		bool needToWave = true;
-		// needToWave is always true, so both flags are compared against true. Waving wins, and
-		// faceCharacter alone only turns.
-		if(player && waveAtCharacter == needToWave)
+		// Waving wins, and faceCharacter alone only turns.
+		if(player && waveAtCharacter == true)
 		{
 			turnToLook = true;
 			self.animation.Play("Wave1");
 		}
-		else if (player && faceCharacter == needToWave && waveAtCharacter == false)
+		else if (player && faceCharacter == true && waveAtCharacter == false)
 		{
 			turnToLook = true;
 		}

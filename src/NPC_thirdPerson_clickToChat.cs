@@ -52,19 +52,17 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 	
 	public virtual void  OnMouseEnter()
 	{
-		bool toggleColor = true;
 		float distance = 0;
 		// Without a player assigned, distance stays 0, so the NPC always counts as in range.
 		if (player)
 			distance = Vector3.Distance(player.position, transform.position);
-		if (toggleColorChange == toggleColor && distance <= distanceToChat)
+		if (toggleColorChange == true && distance <= distanceToChat)
 			renderer.material.color = Color.green;
 	}
 	
 	public virtual void  OnMouseExit()
 	{
-		bool toggleColor = true;
-		if (toggleColorChange == toggleColor)
+		if (toggleColorChange == true)
 			renderer.material.color = Color.black;
 	}
 	
@@ -102,10 +100,9 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 	
 	public virtual void  Update()
 	{
-		bool toggleButton1 = true;
 		// The choice flags map out of order: button1 to buttonArrayMatch[2], button2 to [3],
 		// button3 to [0] and button4 to [1]. buttonArrayMatch needs at least four entries.
-		if (Button_global_toggles.button1 == toggleButton1 && disableTemp == toggleButton1)
+		if (Button_global_toggles.button1 == true && disableTemp == true)
 		{
 			currentLine = buttonArrayMatch[2];
 			StartCoroutine(buttonArrayScrolling());
@@ -115,7 +112,7 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 			buttonTextGUI[i].text = string.Empty;
 			}
 		}
-		if (Button_global_toggles.button2 == toggleButton1 && disableTemp == toggleButton1)
+		if (Button_global_toggles.button2 == true && disableTemp == true)
 		{
 			currentLine = buttonArrayMatch[3];
 			StartCoroutine(buttonArrayScrolling());
@@ -125,7 +122,7 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 			buttonTextGUI[i].text = string.Empty;
 			}
 		}
-		if (Button_global_toggles.button3 == toggleButton1 && disableTemp == toggleButton1)
+		if (Button_global_toggles.button3 == true && disableTemp == true)
 		{
 			currentLine = buttonArrayMatch[0];
 			StartCoroutine(buttonArrayScrolling());
@@ -135,7 +132,7 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 			buttonTextGUI[i].text = string.Empty;
 			}
 		}
-		if (Button_global_toggles.button4 == toggleButton1 && disableTemp == toggleButton1)
+		if (Button_global_toggles.button4 == true && disableTemp == true)
 		{
 			currentLine = buttonArrayMatch[1];
 			StartCoroutine(buttonArrayScrolling());
@@ -147,7 +144,7 @@ public class NPC_thirdPerson_clickToChat : MonoBehaviour
 		}
 		// Choices appear once the page index reaches arrayButton and no choice flag is set.
 		// disableTemp then blocks Fire1 from advancing until a choice is taken.
-		if(toggleButton == toggleButton1 && currentLine >= arrayButton && Button_global_toggles.button2 == false && Button_global_toggles.button3 == false && Button_global_toggles.button1 == false && Button_global_toggles.button4 == false)
+		if(toggleButton == true && currentLine >= arrayButton && Button_global_toggles.button2 == false && Button_global_toggles.button3 == false && Button_global_toggles.button1 == false && Button_global_toggles.button4 == false)
 		{
 			disableTemp = true;
 			Buttons();

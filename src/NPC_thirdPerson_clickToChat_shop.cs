@@ -33,18 +33,16 @@ public class NPC_thirdPerson_clickToChat_shop : MonoBehaviour
 	
 	public virtual void  OnMouseEnter()
 	{
-		bool toggleColor = true;
 		float distance = 0;
 		if (player)
 			distance = Vector3.Distance(player.position, transform.position);
-		if (toggleColorChange == toggleColor && distance <= distanceToChat)
+		if (toggleColorChange == true && distance <= distanceToChat)
 			renderer.material.color = Color.green;
 	}
 	
 	public virtual void  OnMouseExit()
 	{
-		bool toggleColor = true;
-		if (toggleColorChange == toggleColor)
+		if (toggleColorChange == true)
 			renderer.material.color = Color.black;
 	}
 	
@@ -65,13 +63,12 @@ public class NPC_thirdPerson_clickToChat_shop : MonoBehaviour
 	
 	public virtual void  Update()
 	{
-		bool shopToggle = true;
 		// While the shop is open, Fire1 does nothing. Only the leave button moves the conversation
 		// on.
 		if (talking == true && shopScene == false)
 		{
 			// endChatPage, set by the leave button, advances the page the same way a click does.
-			if ((	Input.GetButtonDown("Fire1")) || endChatPage == shopToggle )
+			if ((	Input.GetButtonDown("Fire1")) || endChatPage == true )
 			{
 			endChatPage = false;
 			if (textIsScrolling)
@@ -183,8 +180,7 @@ public class NPC_thirdPerson_clickToChat_shop : MonoBehaviour
 	
 	public virtual void  OnGUI()
 	{
-		bool shopToggle = true;
-		if (shopScene == shopToggle)
+		if (shopScene == true)
 		{
 			GUI.skin = customSkin1;
 			// Screen.width / 4 - 90 centres the 180-wide buttons on the left quarter, so a

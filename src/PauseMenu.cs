@@ -30,17 +30,16 @@ public class PauseMenu : MonoBehaviour
 // pauses the game when the pause button is pressed, otherwise keeps the game running while not paused
 	public void Update()
 	{
-		bool forSure = true;
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
-			if(pause == forSure)
+			if(pause == true)
 			{
 				// Escape only opens the menu. Closing it happens when the resume button clears
 				// pause.
 				return;
 			}
 			pause = true;
-			if(pause == forSure)
+			if(pause == true)
 			{
 				Screen.lockCursor = false;
 				Time.timeScale = 0;

@@ -46,9 +46,6 @@ public class Player_Controller : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-	// Used only for comparison with chWater.isUnderwater and always true.
-	bool isUnderwater = true;
-	
     //Handles animations
     float distance = Vector3.Distance(transform.position, lastPos);
 	lastPos = transform.position;
@@ -90,7 +87,7 @@ public class Player_Controller : MonoBehaviour
 	}
 	
     //Handles underwater movement
-   if(chWater.isUnderwater == isUnderwater)
+   if(chWater.isUnderwater == true)
    {
 	   // Maps pitch to a fraction of 90 degrees. For example, 45 gives rotation_flat 0.5 and
 	   // rotation_flat_x 0.5, and -45 gives -0.5 and 0.5.
